@@ -1,0 +1,78 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace ShinobiStrikeGui
+{
+	/// <summary>
+	/// A rotary control. While it is pressed, the pointer motion between frames turns it, clamped
+	/// to MinimumAngle..MaximumAngle.
+	/// </summary>
+	public class Dial : Control
+	{
+		public Texture2D BackgroundImage;
+
+		public float Rotation;
+
+		public float MinimumAngle;
+
+		public float MaximumAngle;
+
+		public float Sensitivity;
+
+		private Vector2 twist_start;
+
+		private bool twisting;
+
+		public new void Update()
+		{
+			base.Update();
+			if (twisting)
+			{
+				Vector2 vrad;
+				vrad = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
+				// A larger Sensitivity gives slower turning. Sensitivity must not be zero, or the
+				// result becomes infinity or NaN.
+				float num = Rotation + RadianAngle(twist_start, vrad) / Sensitivity;
+				if (num > MaximumAngle)
+				{
+					num = MaximumAngle;
+				}
+				else if (num < MinimumAngle)
+				{
+					num = MinimumAngle;
+				}
+				Rotation = num;
+				// The start point moves each frame, so each step adds only the latest motion.
+				twist_start = vrad;
+			}
+			else if (mouse_pressed && !twisting)
+			{
+				twist_start = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
+				twisting = true;
+			}
+			if (!mouse_pressed)
+			{
+				twisting = false;
+			}
+		}
+
+		private static float RadianAngle(Vector2 v1, Vector2 v2)
+		{
+			// Atan2 takes the arguments as (dx, dy) and the result is negated, so straight down
+			// gives 0.
+			return (float)(0.0 - System.Math.Atan2(v2.X - v1.X, v2.Y - v1.Y));
+		}
+
+		public new void Draw(SpriteBatch sprite_batch)
+		{
+			if (!(BackgroundImage == null))
+			{
+				Color color = new Color((int)base.Backcolor.R, (int)base.Backcolor.G, (int)base.Backcolor.B, base.Opacity);
+				// The origin is in texture pixels, so it only lands on the centre when the texture
+				// size matches the control size.
+				Vector2 origin = new Vector2(rectangle.Width / 2f, rectangle.Height / 2f);
+				sprite_batch.Draw(BackgroundImage, rectangle, null, color, Rotation, origin, SpriteEffects.None, 0);
+			}
+		}
+	}
+}

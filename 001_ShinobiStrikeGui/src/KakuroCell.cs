@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace ShinobiStrikeGui
+{
+	/// <summary>
+	/// A puzzle cell that shows its Text or, when the text is empty, nine pencil notes in a 3x3
+	/// grid.
+	/// </summary>
+	public class KakuroCell : Control
+	{
+		public Color NoteColor;
+
+		public string[] Notes;
+
+		private List<string> text_lines = new List<string>();
+
+		private List<Vector2> text_positions = new List<Vector2>();
+
+		public HorizontalAlignment HorizontalAlignment;
+
+		public VerticalAlignment VerticalAlignment;
+
+		public Texture2D BackgroundImage;
+
+		public bool DropShadow;
+
+		public bool WrapText;
+
+		public SpriteFont NoteFont;
+
+		public new void Update()
+		{
+			base.Update();
+			text_lines.Clear();
+			if (WrapText)
+			{
+				// Greedy word wrap. Each wrapped line keeps a trailing space, which counts in its
+				// measured width for right or centre alignment.
+				string[] array = Text.Split(' ');
+				string text = "";
+				string[] array2 = array;
+				foreach (string text2 in array2)
+				{
+					string text3 = text + " " + text2;
+					Font.MeasureString(text3);
+					// A single word wider than the cell still gets its own line. If it is the
+					// first word, an empty line is added before it.
+					if (Font.MeasureString(text3).X > (float)base.Size.Width)
+					{
+						text_lines.Add(text);
+						text = "";
+					}
+					text = text + text2 + " ";
+				}
+				if (text != "")
+				{
+					text_lines.Add(text);
+				}
+			}
+			else
+			{
+				text_lines.Add(Text);
+			}
+			text_positions.Clear();
+			for (int j = 0; j < text_lines.Count; j++)
+			{
+				Vector2 vector = Font.MeasureString(text_lines[j]);
+				// Lines stack by each line's own height. Vertical alignment moves each line on its
+				// own, so Center overlaps multi-line text.
+				Vector2 vector2 = new Vector2(rectangle.X, (float)rectangle.Y + (float)j * vector.Y);
+				switch (HorizontalAlignment)
+				{
+				case HorizontalAlignment.Center:
+					vector2.X += rectangle.Width / 2 - vector.X / 2f;
+					break;
+				case HorizontalAlignment.Right:
+					vector2.X += (float)rectangle.Width - vector.X;
+					break;
+				}
+				switch (VerticalAlignment)
+				{
+				case VerticalAlignment.Center:
+					vector2.Y += (float)rectangle.Height / 2f - vector.Y / 2f;
+					break;
+				case VerticalAlignment.Bottom:
+					vector2.Y += (float)rectangle.Height - vector.Y;
+					break;
+				}
+				text_positions.Add(vector2);
+			}
+		}
+
+		public new void Draw(SpriteBatch sprite_batch)
+		{
+			if (BackgroundImage != null)
+			{
+				sprite_batch.Draw(BackgroundImage, rectangle, new Color(new Vector4(Backcolor.ToVector3(), Opacity)));
+			}
+			for (int i = 0; i < text_lines.Count; i++)
+			{
+				if (DropShadow)
+				{
+					sprite_batch.DrawString(Font, text_lines[i], text_positions[i] + new Vector2(1f, 1f), Color.Black);
+				}
+				sprite_batch.DrawString(Font, text_lines[i], text_positions[i], Forecolor);
+			}
+			// Notes show only when there is no value. Notes must then hold at least nine entries
+			// and NoteFont must be set.
+			if (text_lines.Count == 1 && text_lines[0] == "")
+			{
+				// Note positions use Location, not rectangle, so inside a form they ignore the
+				// form's offset.
+				Vector2 position = new Vector2(5f, 4f) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[0], position, NoteColor);
+				// The offsets of 7, 16/17 and 12/25 pixels are fixed for one note font size. Cells
+				// much smaller than the notes will overlap them.
+				Vector2 position2 = new Vector2((float)(Size.Width / 2) - 7f, 4f) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[1], position2, NoteColor);
+				Vector2 position3 = new Vector2(Size.Width - 17, 4f) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[2], position3, NoteColor);
+				Vector2 position4 = new Vector2(5f, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[3], position4, NoteColor);
+				Vector2 position5 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[4], position5, NoteColor);
+				Vector2 position6 = new Vector2(Size.Width - 16, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[5], position6, NoteColor);
+				Vector2 position7 = new Vector2(5f, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[6], position7, NoteColor);
+				Vector2 position8 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[7], position8, NoteColor);
+				Vector2 position9 = new Vector2(Size.Width - 16, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				sprite_batch.DrawString(NoteFont, Notes[8], position9, NoteColor);
+			}
+			if (DropShadow)
+			{
+				// The shadow border is drawn first, shifted by one pixel, so the main border
+				// covers all of it except its lower right edge.
+				DrawBorder(sprite_batch, new Rectangle(rectangle.X + 1, rectangle.Y + 1, rectangle.Width, rectangle.Height), BorderThickness, Color.Black, Opacity);
+			}
+			DrawBorder(sprite_batch, rectangle, BorderThickness, BorderColor, Opacity);
+		}
+	}
+}
