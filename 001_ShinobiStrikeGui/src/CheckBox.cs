@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using ShinobiStrikeGui.Internal;
 
 namespace ShinobiStrikeGui
 {
@@ -60,9 +59,7 @@ namespace ShinobiStrikeGui
 		{
 			if (Checked)
 			{
-				// checked_image is never assigned in this class, so Checked must only become true
-				// once it has been set.
-				sprite_batch.Draw(checked_image, checkbox_area, (Microsoft.Xna.Framework.Color.White));
+				sprite_batch.Draw(Manager.Resources.checkbox, checkbox_area, (Microsoft.Xna.Framework.Color.White));
 			}
 			else
 			{

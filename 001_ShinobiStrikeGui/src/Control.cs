@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using ShinobiStrikeGui.Internal;
 
 namespace ShinobiStrikeGui
 {
@@ -48,11 +47,11 @@ namespace ShinobiStrikeGui
 
 		public float Opacity = 1f;
 
-		private MousePressedHandler MousePressed;
+		public event MousePressedHandler MousePressed;
 
-		private MouseReleasedHandler MouseReleased;
+		public event MouseReleasedHandler MouseReleased;
 
-		private RightClickHandler RightClicked;
+		public event RightClickHandler RightClicked;
 
 		public event LeftClickHandler LeftClicked;
 

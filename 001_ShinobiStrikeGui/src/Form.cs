@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using ShinobiStrikeGui.Internal;
 
 namespace ShinobiStrikeGui
 {
@@ -36,7 +35,7 @@ namespace ShinobiStrikeGui
 
 		private bool Active;
 
-		private LoadedHandler Loaded;
+		public event LoadedHandler Loaded;
 
 		public event OnVisibleHandler OnVisible;
 
@@ -47,7 +46,7 @@ namespace ShinobiStrikeGui
 		public Form()
 		{
 			Visible = false;
-			Manager.AddForm(this);
+			Internal.Manager.AddForm(this);
 		}
 
 		public void Show()

@@ -59,9 +59,7 @@ namespace ShinobiStrikeGui
 		{
 			if (OldTouches.Count > 0)
 			{
-				// Unlike CurrentPointer, this returns the raw touch position, without offset or
-				// scale.
-				return new Vector2(OldTouches[0].Position.X, OldTouches[0].Position.Y);
+				return SMousePosition1(new Vector2(OldTouches[0].Position.X, OldTouches[0].Position.Y));
 			}
 			return Vector2.Zero;
 		}
@@ -71,8 +69,8 @@ namespace ShinobiStrikeGui
 			if (CurrentTouches.Count > 0)
 			{
 				// With touches present the "left" and "right" checks read the same touch state, so
-				// a touch acts as both buttons.
-				return CurrentTouches[0].State == TouchLocationState.Pressed;
+				// a touch acts as both buttons. A held finger is Moved after its first frame.
+				return CurrentTouches[0].State == TouchLocationState.Pressed || CurrentTouches[0].State == TouchLocationState.Moved;
 			}
 			return CurrentMouseState.LeftButton == ButtonState.Pressed;
 		}

@@ -111,27 +111,25 @@ namespace ShinobiStrikeGui
 			// and NoteFont must be set.
 			if (text_lines.Count == 1 && text_lines[0] == "")
 			{
-				// Note positions use Location, not rectangle, so inside a form they ignore the
-				// form's offset.
-				Vector2 position = new Vector2(5f, 4f) + new Vector2(Location.X, Location.Y);
+				Vector2 position = new Vector2(5f, 4f) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[0], position, NoteColor);
 				// The offsets of 7, 16/17 and 12/25 pixels are fixed for one note font size. Cells
 				// much smaller than the notes will overlap them.
-				Vector2 position2 = new Vector2((float)(Size.Width / 2) - 7f, 4f) + new Vector2(Location.X, Location.Y);
+				Vector2 position2 = new Vector2((float)(Size.Width / 2) - 7f, 4f) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[1], position2, NoteColor);
-				Vector2 position3 = new Vector2(Size.Width - 17, 4f) + new Vector2(Location.X, Location.Y);
+				Vector2 position3 = new Vector2(Size.Width - 17, 4f) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[2], position3, NoteColor);
-				Vector2 position4 = new Vector2(5f, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				Vector2 position4 = new Vector2(5f, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[3], position4, NoteColor);
-				Vector2 position5 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				Vector2 position5 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[4], position5, NoteColor);
-				Vector2 position6 = new Vector2(Size.Width - 16, Size.Height / 2 - 12) + new Vector2(Location.X, Location.Y);
+				Vector2 position6 = new Vector2(Size.Width - 16, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[5], position6, NoteColor);
-				Vector2 position7 = new Vector2(5f, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				Vector2 position7 = new Vector2(5f, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[6], position7, NoteColor);
-				Vector2 position8 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				Vector2 position8 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[7], position8, NoteColor);
-				Vector2 position9 = new Vector2(Size.Width - 16, Size.Height - 25) + new Vector2(Location.X, Location.Y);
+				Vector2 position9 = new Vector2(Size.Width - 16, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
 				sprite_batch.DrawString(NoteFont, Notes[8], position9, NoteColor);
 			}
 			if (DropShadow)

@@ -34,7 +34,7 @@ namespace ShinobiStrikeGui
 
 		Button slider_button=null;
 
-		ValueChangedHandler ValueChanged=null;
+		public event ValueChangedHandler ValueChanged;
 
 		bool drag_handled=false;
 		bool dragging=false;

@@ -39,11 +39,12 @@ namespace ShinobiStrikeGui
 		public Texture2D EntryImage=null;
 		public Texture2D SelectorImage=null;
 
-		float maximum_rate;
+		// Pixels per frame: a drag scrolls at most this fast, and a flick loses this much a frame.
+		float maximum_rate=20;
 
 		int item_size;
 
-		float deceleration;
+		float deceleration=0.5f;
 
 		bool is_dragging=false;
 
@@ -57,7 +58,7 @@ namespace ShinobiStrikeGui
 
 		DisplayItem center_item;
 
-		SelectedIndexChangedHandler SelectedIndexChanged=null;
+		public event SelectedIndexChangedHandler SelectedIndexChanged;
 
 		public void Update()
 		{

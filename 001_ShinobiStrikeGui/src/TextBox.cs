@@ -36,9 +36,10 @@ namespace ShinobiStrikeGui
 
 				sprite_batch.Draw(this.BackgroundImage,this.rectangle,c);
 			}
-
-			// The fill is drawn after the background image, so a solid Backcolor covers the image.
-			DrawRectangle(sprite_batch,Manager.Resources.pixel,rectangle,Backcolor,Opacity);
+			else
+			{
+				DrawRectangle(sprite_batch,Manager.Resources.pixel,rectangle,Backcolor,Opacity);
+			}
 
 			DrawBorder(sprite_batch,rectangle,BorderThickness,BorderColor,Opacity);
 
