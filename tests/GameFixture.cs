@@ -7,6 +7,7 @@ using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
+using ShinobiStrike;
 using ShinobiStrikeGui;
 using Xunit;
 
@@ -19,22 +20,36 @@ using Xunit;
 public sealed class GameFixture : IDisposable
 {
 	readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
-	public Game Game;
+	public GameMain Game;
 	public SpriteFont Font;
+	public string Home = Directory.CreateTempSubdirectory("shinobi-home").FullName;
+	public int StartFrames;
 
 	public GameFixture()
 	{
-		Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("shinobi-home").FullName);
+		Environment.SetEnvironmentVariable("HOME", Home);
 		new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true }.Start();
 		Run(() =>
 		{
-			Game = new Game();
-			new GraphicsDeviceManager(Game) { PreferredBackBufferWidth = 800, PreferredBackBufferHeight = 480 };
-			Game.Content.RootDirectory = "Content";
-			Game.RunOneFrame();
-			Font = Game.Content.Load<SpriteFont>("font");
-			Manager.Initialize(Game, Font, new SpriteBatch(Game.GraphicsDevice), new Rectangle(0, 0, 800, 480), 1f);
+			// Built as Activity1 builds it on the stand-in device.
+			Game = new GameMain(1280, 720);
+			while (GameMain.frmMain == null && StartFrames < 200)
+			{
+				Game.RunOneFrame();
+				StartFrames++;
+			}
+			Font = Fonts.fntDefault;
+			// Tests give touches in the game's own 800x480 space, on the panel and in InputManager.
+			TouchPanel.DisplayWidth = Game.Window.ClientBounds.Width;
+			TouchPanel.DisplayHeight = Game.Window.ClientBounds.Height;
 		});
+	}
+
+	/// <summary>Runs with InputManager mapping touches one to one, as on an 800x480 screen.</summary>
+	public static void Unscaled()
+	{
+		InputManager.TouchLimit = new Rectangle(0, 0, 800, 480);
+		InputManager.tscale = 1;
 	}
 
 	public void Run(Action action)

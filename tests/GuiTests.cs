@@ -12,7 +12,11 @@ public class GuiTests
 {
 	readonly GameFixture f;
 
-	public GuiTests(GameFixture fixture) => f = fixture;
+	public GuiTests(GameFixture fixture)
+	{
+		f = fixture;
+		Unscaled();
+	}
 
 	static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 

@@ -24,6 +24,10 @@ namespace Microsoft.Xna.Framework
 		delegate int SetButtonFn(IntPtr joystick, int button, byte value);
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 		delegate void VoidFn();
+		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		delegate IntPtr WindowFn(uint id);
+		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		delegate void SizeFn(IntPtr window, out int width, out int height);
 
 		const int BackButton = 4;
 
@@ -31,6 +35,8 @@ namespace Microsoft.Xna.Framework
 		static EventFilter watch;
 		static SetButtonFn setButton;
 		static VoidFn joystickUpdate;
+		static WindowFn getWindowFromId;
+		static SizeFn getWindowSize;
 		static IntPtr joystick;
 		static bool fingerDown;
 		static BackRelease release;
@@ -48,6 +54,8 @@ namespace Microsoft.Xna.Framework
 			addTouchEvent = typeof(TouchPanel).GetMethod("AddEvent", BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2), typeof(bool) });
 			setButton = Fn<SetButtonFn>("SDL_JoystickSetVirtualButton");
 			joystickUpdate = Fn<VoidFn>("SDL_JoystickUpdate");
+			getWindowFromId = Fn<WindowFn>("SDL_GetWindowFromID");
+			getWindowSize = Fn<SizeFn>("SDL_GetWindowSize");
 
 			Fn<IntFn>("SDL_InitSubSystem")(0x200 | 0x2000);
 			int index = Fn<AttachFn>("SDL_JoystickAttachVirtual")(1, 6, 15, 0);
@@ -68,6 +76,11 @@ namespace Microsoft.Xna.Framework
 				TouchLocationState state = type == 0x401 ? TouchLocationState.Pressed
 					: type == 0x402 ? TouchLocationState.Released : TouchLocationState.Moved;
 				fingerDown = type != 0x402;
+				// MonoGame scales a touch by the window size it believes in, which misses a resize to
+				// full screen, so the position is put in terms of that size.
+				getWindowSize(getWindowFromId((uint)Marshal.ReadInt32(e, 8)), out int width, out int height);
+				Rectangle client = RunningGame().Window.ClientBounds;
+				position *= new Vector2((float)client.Width / width, (float)client.Height / height);
 				addTouchEvent.Invoke(null, new object[] { 1, state, position, false });
 			}
 			else if (type == 0x300 && Marshal.ReadInt32(e, 20) == 27 && Marshal.ReadByte(e, 13) == 0)
@@ -85,13 +98,17 @@ namespace Microsoft.Xna.Framework
 		{
 			setButton(joystick, BackButton, 1);
 			joystickUpdate();
-			Game game = (Game)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			if (release == null)
 			{
-				release = new BackRelease(game);
-				game.Components.Add(release);
+				release = new BackRelease(RunningGame());
+				release.Game.Components.Add(release);
 			}
 			release.Pending = true;
+		}
+
+		static Game RunningGame()
+		{
+			return (Game)typeof(Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		}
 
 		class BackRelease : GameComponent

@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Graphics;
 
 using Android.OS;
 using Android.Runtime;

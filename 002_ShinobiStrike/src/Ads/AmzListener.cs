@@ -1,5 +1,4 @@
 using Android.Runtime;
-using Java.Interop;
 using Com.Amazon.Device.Ads;
 using Java.Lang;
 

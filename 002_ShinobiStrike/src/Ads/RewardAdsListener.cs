@@ -1,5 +1,4 @@
 using Android.Runtime;
-using Java.Interop;
 using Android.Gms.Ads.Reward;
 using Java.Lang;
 

@@ -8,7 +8,6 @@ using Com.Unity3d.Ads;
 using ShinobiStrike;
 using Com.Unity3d.Services.Monetization;
 using Com.Unity3d.Services.Monetization.Placementcontent.Ads;
-using Com.Unity3d.Services.UnityServices;
 using Com.Unity3d.Services.Monetization.Placementcontent.Core;
 using Com.Unity3d.Services.Banners;
 

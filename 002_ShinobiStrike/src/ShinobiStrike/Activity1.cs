@@ -19,10 +19,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using FarseerPhysics;
-using FarseerPhysics.Common;
 using FarseerPhysics.Factories;
 using FarseerPhysics.Dynamics;
-using Android.Text;
 
 namespace ShinobiStrike
 {
@@ -66,6 +64,7 @@ namespace ShinobiStrike
 			base.OnCreate(bundle);
 			// Set first, because the ad wrappers read SharedActivity during their init.
 			mInstance = this;
+			connectivityManager = (ConnectivityManager)GetSystemService(ConnectivityService);
             MobileAds.Initialize(this);
             adView = AdWrapper.ConstructStandardBanner(this, AdSize.SmartBanner);
             AdWrapper.CustomBannerBuild(adView);

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics;
-using FarseerPhysics.Common;
 using FarseerPhysics.Factories;
 
 namespace ShinobiStrike

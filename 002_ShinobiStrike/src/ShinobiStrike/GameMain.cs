@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
 using System.Diagnostics;
@@ -76,14 +75,12 @@ namespace ShinobiStrike
 
             graphics.IsFullScreen = true;
 			graphics.SupportedOrientations = DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight;
-            // SupportedOrientations was just set to both landscape flags combined, so neither
-            // equality test matches and the preferred size is left unset here.
             if (graphics.SupportedOrientations == DisplayOrientation.Portrait)
             {       //These are inverted because we want it to be whatever (width/height) so that we want the longer side as width
                 graphics.PreferredBackBufferWidth = Math.Min(WidthPixels, HeightPixels);
                 graphics.PreferredBackBufferHeight = Math.Max(WidthPixels, HeightPixels);
             }
-            else if (graphics.SupportedOrientations == DisplayOrientation.LandscapeLeft || graphics.SupportedOrientations == DisplayOrientation.LandscapeRight)
+            else if ((graphics.SupportedOrientations & (DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight)) != 0)
             {
                 graphics.PreferredBackBufferWidth = Math.Max(WidthPixels, HeightPixels);
                 graphics.PreferredBackBufferHeight = Math.Min(WidthPixels, HeightPixels);

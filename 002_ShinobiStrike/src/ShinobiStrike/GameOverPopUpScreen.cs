@@ -65,7 +65,7 @@ namespace ShinobiStrike
             // Size takes height first and then width here (the form is 350 by 600), so this is an
             // 80-high, 600-wide header.
             lblHeader.Size = new Size(80, 600);
-            lblHeader.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.CENTER;
+            lblHeader.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Center;
             lblHeader.Font = Fonts.SelectLevelFont;
             lblHeader.Forecolor = Color.Black;
             lblHeader.Text = "CONGRATULATIONS";
@@ -73,8 +73,8 @@ namespace ShinobiStrike
             lblMessage = new ShinobiStrikeGui.Label();
             lblMessage.Location = new Point(50, 20);
             lblMessage.Size = new Size(200, 500);
-            lblMessage.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.CENTER;
-            lblMessage.VerticalAlignment = ShinobiStrikeGui.VerticalAlignment.TOP;
+            lblMessage.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Center;
+            lblMessage.VerticalAlignment = ShinobiStrikeGui.VerticalAlignment.Top;
             lblMessage.Font = Fonts.SelectLevelFont;
             lblMessage.Forecolor = Color.Black;
             lblMessage.WrapText = true;
@@ -84,7 +84,7 @@ namespace ShinobiStrike
             lblPoints = new ShinobiStrikeGui.Label();
             lblPoints.Location = new Point(0, 80);
             lblPoints.Size = new Size(80, 200);
-            lblPoints.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblPoints.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblPoints.Font = Fonts.GeneralFont;
             lblPoints.Forecolor = Color.Black;
             lblPoints.Text = "Points:";
@@ -92,7 +92,7 @@ namespace ShinobiStrike
             lblBonus = new ShinobiStrikeGui.Label();
             lblBonus.Location = new Point(0, 110);
             lblBonus.Size = new Size(80, 200);
-            lblBonus.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblBonus.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblBonus.Font = Fonts.GeneralFont;
             lblBonus.Forecolor = Color.Black;
             lblBonus.Text = "Bonus:";
@@ -100,7 +100,7 @@ namespace ShinobiStrike
             lblTime = new ShinobiStrikeGui.Label();
             lblTime.Location = new Point(0, 140);
             lblTime.Size = new Size(80, 200);
-            lblTime.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblTime.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblTime.Font = Fonts.GeneralFont;
             lblTime.Forecolor = Color.Black;
             lblTime.Text = "Time:";
@@ -109,7 +109,7 @@ namespace ShinobiStrike
             lblTotal = new ShinobiStrikeGui.Label();
             lblTotal.Location = new Point(0, 170);
             lblTotal.Size = new Size(80, 200);
-            lblTotal.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblTotal.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblTotal.Font = Fonts.GeneralFont;
             lblTotal.Forecolor = Color.Black;
             lblTotal.Text = "Total:";
@@ -117,7 +117,7 @@ namespace ShinobiStrike
             lblBest = new ShinobiStrikeGui.Label();
             lblBest.Location = new Point(0, 200);
             lblBest.Size = new Size(80, 200);
-            lblBest.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblBest.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblBest.Font = Fonts.GeneralFont;
             lblBest.Forecolor = Color.Black;
             lblBest.Text = "Top:";
@@ -126,7 +126,7 @@ namespace ShinobiStrike
             lblPointsValue = new ShinobiStrikeGui.Label();
             lblPointsValue.Location = new Point(150, 80);
             lblPointsValue.Size = new Size(80, 140);
-            lblPointsValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblPointsValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblPointsValue.Font = Fonts.GeneralFont;
             lblPointsValue.Forecolor = Color.Black;
             lblPointsValue.Text = "";
@@ -134,7 +134,7 @@ namespace ShinobiStrike
             lblBonusValue = new ShinobiStrikeGui.Label();
             lblBonusValue.Location = new Point(150, 110);
             lblBonusValue.Size = new Size(80, 140);
-            lblBonusValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblBonusValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblBonusValue.Font = Fonts.GeneralFont;
             lblBonusValue.Forecolor = Color.Black;
             lblBonusValue.Text = "";
@@ -142,7 +142,7 @@ namespace ShinobiStrike
             lblTimeValue = new ShinobiStrikeGui.Label();
             lblTimeValue.Location = new Point(150, 140);
             lblTimeValue.Size = new Size(80, 140);
-            lblTimeValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblTimeValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblTimeValue.Font = Fonts.GeneralFont;
             lblTimeValue.Forecolor = Color.Black;
             lblTimeValue.Text = "";
@@ -151,7 +151,7 @@ namespace ShinobiStrike
             lblTotalValue = new ShinobiStrikeGui.Label();
             lblTotalValue.Location = new Point(150, 170);
             lblTotalValue.Size = new Size(80, 140);
-            lblTotalValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblTotalValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblTotalValue.Font = Fonts.GeneralFont;
             lblTotalValue.Forecolor = Color.Black;
             lblTotalValue.Text = "";
@@ -159,7 +159,7 @@ namespace ShinobiStrike
             lblBestValue = new ShinobiStrikeGui.Label();
             lblBestValue.Location = new Point(150, 200);
             lblBestValue.Size = new Size(80, 140);
-            lblBestValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.RIGHT;
+            lblBestValue.HorizontalAlignment = ShinobiStrikeGui.HorizontalAlignment.Right;
             lblBestValue.Font = Fonts.GeneralFont;
             lblBestValue.Forecolor = Color.Black;
             lblBestValue.Text = "";
@@ -242,7 +242,7 @@ namespace ShinobiStrike
             Location = new Point(100, 100);
 
             // make the form display normally
-            FormStyle = ShinobiStrikeGui.FormStyle.Normal;
+            FormStyle = ShinobiStrikeGui.FormStyle.None;
 
             // give it a size
             Size = new Size(350, 600);

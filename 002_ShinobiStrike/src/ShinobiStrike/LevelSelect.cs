@@ -117,7 +117,7 @@ namespace ShinobiStrike
             this.Backcolor = Color.Black;
             this.Location = new Point (0,0);
             this.BorderThickness = 0;
-            this.FormStyle = FormStyle.Main;
+            this.FormStyle = FormStyle.None;
             this.Size = new Size(480, 800);
 
             this.OnVisible += new OnVisibleHandler(LevelSelect_OnVisible);
