@@ -31,7 +31,9 @@ public sealed class GameFixture : IDisposable
 		new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true }.Start();
 		Run(() =>
 		{
-			// Built as Activity1 builds it on the stand-in device.
+			// As Activity1's OnCreate does: the device is wired and the activity is the running one.
+			AndroidDevice.Install();
+			typeof(AndroidGameActivity).GetField("Running", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Activity1());
 			Game = new GameMain(1280, 720);
 			while (GameMain.frmMain == null && StartFrames < 200)
 			{
@@ -43,6 +45,14 @@ public sealed class GameFixture : IDisposable
 			TouchPanel.DisplayWidth = Game.Window.ClientBounds.Width;
 			TouchPanel.DisplayHeight = Game.Window.ClientBounds.Height;
 		});
+	}
+
+	/// <summary>One frame as the game's run loop does it: SDL events first, then update and draw.</summary>
+	public void Frame()
+	{
+		object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+		platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
+		Game.RunOneFrame();
 	}
 
 	/// <summary>Runs with InputManager mapping touches one to one, as on an 800x480 screen.</summary>
