@@ -19,11 +19,12 @@ namespace ShinobiStrike
         /// </summary>
         public static Config LoadConfig()
         {
-            if (!File.Exists(ConfigPath()))
+            string path = ConfigPath();
+            if (!File.Exists(path))
             {
                 return null;
             }
-            using (Stream s = File.OpenRead(ConfigPath()))
+            using (Stream s = File.OpenRead(path))
             {
                 return (Config)new XmlSerializer(typeof(Config)).Deserialize(s);
             }
