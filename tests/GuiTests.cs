@@ -156,22 +156,26 @@ public class GuiTests
 	});
 
 	[Fact]
-	public void Slider_DragStepsBySmallChange_ClampsToItsRange_AndRaisesValueChanged() => f.Run(() =>
+	public void Slider_DragStepsBySmallChange_SettlesWhileHeld_AndRaisesValueChanged() => f.Run(() =>
 	{
-		var slider = new Slider { Location = new Point(0, 0), Size = new Size(40, 200), MaximumValue = 100, SmallChange = 30, SliderBarHeight = 8, SliderButtonHeight = 30, SliderButtonWidth = 16 };
+		var slider = new Slider { Location = new Point(0, 0), Size = new Size(40, 200), MaximumValue = 100, SmallChange = 25, SliderBarHeight = 8, SliderButtonHeight = 30, SliderButtonWidth = 16 };
 		var values = new List<decimal>();
 		slider.ValueChanged += s => values.Add(slider.CurrentValue);
 		NoTouch();
 		slider.Update();
 		Touch(TouchLocationState.Pressed, 5, 20);
 		slider.Update();
-		Touch(TouchLocationState.Moved, 100, 20);
-		slider.Update();
+		// 110 maps to 55, between the steps 50 and 75: held there, the value stays on 50.
+		for (int i = 0; i < 3; i++)
+		{
+			Touch(TouchLocationState.Moved, 110, 20);
+			slider.Update();
+		}
 		Touch(TouchLocationState.Moved, 195, 20);
 		slider.Update();
 		NoTouch();
 
-		Assert.Equal(new decimal[] { 60, 100 }, values);
+		Assert.Equal(new decimal[] { 50, 100 }, values);
 	});
 
 	[Fact]
@@ -202,6 +206,24 @@ public class GuiTests
 		NoTouch();
 
 		Assert.Equal(before + 10, other.DrawRectangle.X);
+
+		// Items dragged past the strip's left end wrap to its right end, and the steps back right
+		// put one exactly on the right end: all stay in [100, 350) and each item's right
+		// neighbour is the next index.
+		Touch(TouchLocationState.Pressed, 225, 125);
+		spinner.Update();
+		foreach (int x in new[] { 205, 185, 165, 145, 125, 145, 155 })
+		{
+			Touch(TouchLocationState.Moved, x, 125);
+			spinner.Update();
+			foreach (var d in spinner.display_items)
+			{
+				Assert.InRange(d.DrawRectangle.X, 100, 349);
+				int next = d.DrawRectangle.X + 50 >= 350 ? d.DrawRectangle.X - 200 : d.DrawRectangle.X + 50;
+				Assert.Equal((d.Index + 1) % 5, spinner.display_items.Find(e => e.DrawRectangle.X == next)?.Index);
+			}
+		}
+		NoTouch();
 	});
 
 	[Fact]

@@ -116,8 +116,9 @@ namespace ShinobiStrikeGui
 
 					decimal value2=this.CurrentValue;
 
-					// The value moves from CurrentValue in SmallChange steps until it reaches or
-					// passes the target, then is clamped to the range.
+					// The value moves from CurrentValue in SmallChange steps to the last step at or
+					// below the target, so it settles while the pointer rests, then is clamped to
+					// the range.
 					if(value<value2)
 					{
 						while(value2>value)
@@ -127,7 +128,7 @@ namespace ShinobiStrikeGui
 					}
 					else if(value>value2)
 					{
-						while(value2<value)
+						while(value2+this.SmallChange<=value)
 						{
 							value2+=this.SmallChange;
 						}

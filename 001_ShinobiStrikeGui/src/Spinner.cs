@@ -183,7 +183,7 @@ namespace ShinobiStrikeGui
 
 				// Items that pass one end of the strip wrap to the other, so the list scrolls as a
 				// loop.
-				if(w.DrawRectangle.X>right)
+				if(w.DrawRectangle.X>=right)
 				{
 					int distance=w.DrawRectangle.X-right;
 
@@ -192,7 +192,7 @@ namespace ShinobiStrikeGui
 
 				if(w.DrawRectangle.X<left)
 				{
-					int distance=Math.Abs(w.DrawRectangle.X)-Math.Abs(left);
+					int distance=left-w.DrawRectangle.X;
 
 					w.DrawRectangle.X=right-distance;
 				}
