@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using ShinobiStrikeGui;
 using Xunit;
@@ -176,6 +177,26 @@ public class GuiTests
 		NoTouch();
 
 		Assert.Equal(new decimal[] { 50, 100 }, values);
+
+		// Fractional steps hold on a locale that writes a decimal comma: 110 maps to 55.26.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			var fine = new Slider { Location = new Point(0, 0), Size = new Size(40, 200), MaximumValue = 100, SmallChange = 0.25m, SliderBarHeight = 8, SliderButtonHeight = 30, SliderButtonWidth = 16 };
+			NoTouch();
+			fine.Update();
+			Touch(TouchLocationState.Pressed, 5, 20);
+			fine.Update();
+			Touch(TouchLocationState.Moved, 110, 20);
+			fine.Update();
+			NoTouch();
+			Assert.Equal(55.25m, fine.CurrentValue);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	});
 
 	[Fact]
@@ -224,25 +245,38 @@ public class GuiTests
 			}
 		}
 		NoTouch();
+
+		// An emptied list leaves nothing to draw or tap.
+		spinner.Items.Clear();
+		spinner.Update();
+		Assert.Empty(spinner.display_items);
 	});
 
 	[Fact]
-	public void Dial_TwistTurnsItWithinItsLimits() => f.Run(() =>
+	public void Dial_TurnsByThePointersTurnAboutItsCentre_WithinItsLimits_AndDrawsOnItself() => f.Run(() =>
 	{
-		var dial = new Dial { Location = new Point(100, 100), Size = new Size(100, 100), Sensitivity = 4f, MinimumAngle = -0.5f, MaximumAngle = 0.5f };
-		Touch(TouchLocationState.Pressed, 150, 150);
+		using var knob = new Texture2D(f.Game.GraphicsDevice, 100, 100);
+		var white = new Color[100 * 100];
+		Array.Fill(white, Color.White);
+		knob.SetData(white);
+		var dial = new Dial { BackgroundImage = knob, Backcolor = Color.Red, Location = new Point(100, 100), Size = new Size(100, 100), Sensitivity = 4f, MinimumAngle = -0.5f, MaximumAngle = 0.5f };
+		var turns = new List<float>();
+		// A straight drag to the right below the centre, on round to the top and past it.
+		Touch(TouchLocationState.Pressed, 150, 190);
 		dial.Update();
-		Touch(TouchLocationState.Moved, 150, 160);
-		dial.Update();
-		Touch(TouchLocationState.Moved, 160, 160);
-		dial.Update();
-		float turned = dial.Rotation;
-		Touch(TouchLocationState.Moved, 170, 160);
-		dial.Update();
+		foreach (var (x, y) in new[] { (170, 190), (190, 150), (150, 110), (130, 110) })
+		{
+			Touch(TouchLocationState.Moved, x, y);
+			dial.Update();
+			turns.Add(dial.Rotation);
+		}
 		NoTouch();
+		dial.Rotation = 0;
+		Color[] pixels = f.Render(dial.Draw);
 
-		Assert.Equal(-MathHelper.PiOver2 / 4f, turned, 4);
-		Assert.Equal(-0.5f, dial.Rotation, 4);
+		Assert.Equal(new[] { -MathF.Atan2(20, 40) / 4f, -MathHelper.PiOver2 / 4f, -0.5f, -0.5f }, turns.ToArray(), new Close(0.0001f));
+		Assert.Equal(Color.Red, At(pixels, 175, 175));
+		Assert.Equal(Color.Black, At(pixels, 60, 60));
 	});
 
 	[Fact]

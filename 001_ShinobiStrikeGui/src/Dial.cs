@@ -4,8 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ShinobiStrikeGui
 {
 	/// <summary>
-	/// A rotary control. While it is pressed, the pointer motion between frames turns it, clamped
-	/// to MinimumAngle..MaximumAngle.
+	/// A rotary control. While it is pressed, the pointer's turn about its centre between frames
+	/// turns it, clamped to MinimumAngle..MaximumAngle.
 	/// </summary>
 	public class Dial : Control
 	{
@@ -32,7 +32,8 @@ namespace ShinobiStrikeGui
 				vrad = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
 				// A larger Sensitivity gives slower turning. Sensitivity must not be zero, or the
 				// result becomes infinity or NaN.
-				float num = Rotation + RadianAngle(twist_start, vrad) / Sensitivity;
+				Vector2 center = rectangle.Center.ToVector2();
+				float num = Rotation + MathHelper.WrapAngle(RadianAngle(center, vrad) - RadianAngle(center, twist_start)) / Sensitivity;
 				if (num > MaximumAngle)
 				{
 					num = MaximumAngle;
@@ -42,7 +43,7 @@ namespace ShinobiStrikeGui
 					num = MinimumAngle;
 				}
 				Rotation = num;
-				// The start point moves each frame, so each step adds only the latest motion.
+				// The start point moves each frame, so each step adds only the latest turn.
 				twist_start = vrad;
 			}
 			else if (mouse_pressed && !twisting)
@@ -69,9 +70,10 @@ namespace ShinobiStrikeGui
 			{
 				Color color = new Color((int)base.Backcolor.R, (int)base.Backcolor.G, (int)base.Backcolor.B, base.Opacity);
 				// The origin is in texture pixels, so it only lands on the centre when the texture
-				// size matches the control size.
+				// size matches the control size. It is drawn at the destination's position, which is
+				// therefore the control's centre.
 				Vector2 origin = new Vector2(rectangle.Width / 2f, rectangle.Height / 2f);
-				sprite_batch.Draw(BackgroundImage, rectangle, null, color, Rotation, origin, SpriteEffects.None, 0);
+				sprite_batch.Draw(BackgroundImage, new Rectangle(rectangle.Center, rectangle.Size), null, color, Rotation, origin, SpriteEffects.None, 0);
 			}
 		}
 	}

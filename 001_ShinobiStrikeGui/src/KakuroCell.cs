@@ -74,7 +74,7 @@ namespace ShinobiStrikeGui
 				switch (HorizontalAlignment)
 				{
 				case HorizontalAlignment.Center:
-					vector2.X += rectangle.Width / 2 - vector.X / 2f;
+					vector2.X += (float)rectangle.Width / 2f - vector.X / 2f;
 					break;
 				case HorizontalAlignment.Right:
 					vector2.X += (float)rectangle.Width - vector.X;

@@ -127,12 +127,15 @@ namespace ShinobiStrikeGui
 
 				System.IO.Stream fileStream=a.GetManifestResourceStream(prefix+".pixel.jpg");
 				pixel=Texture2D.FromStream(graphics,fileStream);
+				fileStream.Dispose();
 
 				fileStream=a.GetManifestResourceStream(prefix+".gradient.jpg");
 				gradient=Texture2D.FromStream(graphics,fileStream);
+				fileStream.Dispose();
 
 				fileStream=a.GetManifestResourceStream(prefix+".checkbox.jpg");
 				checkbox=Texture2D.FromStream(graphics,fileStream);
+				fileStream.Dispose();
 			}
 		}
 	}

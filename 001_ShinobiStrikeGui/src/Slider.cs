@@ -105,11 +105,11 @@ namespace ShinobiStrikeGui
 					int length=0;
 
 					// Decimal places in SmallChange set the rounding, so 0.25 rounds to 2 places.
-					int index=this.SmallChange.ToString().IndexOf('.');
+					int index=this.SmallChange.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf('.');
 
 					if(index>-1)
 					{
-						length=this.SmallChange.ToString().Substring(index+1).Length;
+						length=this.SmallChange.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(index+1).Length;
 					}
 
 					value=Math.Round(value,length);

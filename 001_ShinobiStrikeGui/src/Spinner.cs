@@ -70,7 +70,7 @@ namespace ShinobiStrikeGui
 
 			// Display items are rebuilt only when the count changes, so editing an item's text
 			// without changing the count is not shown.
-			if(last_items!=Items.Count && Items.Count>0)
+			if(last_items!=Items.Count)
 			{
 				display_items.Clear();
 
