@@ -51,9 +51,10 @@ public class GameTests
 		return new Level { Throws = throws, NinjaX = ninjaX, NinjaY = 320 };
 	}
 
+	/// <summary>A 20 px wide block centred on (x, y); a level gives its top-left corner.</summary>
 	static void AddBlock(Level l, int x, int y, int length, string type)
 	{
-		l.Blocks.Add(new Rectangle(x, y, 20, length));
+		l.Blocks.Add(new Rectangle(x - 10, y - length / 2, 20, length));
 		l.BlockAngles.Add(0);
 		l.BlockTypes.Add(type);
 	}
@@ -231,7 +232,7 @@ public class GameTests
 	});
 
 	[Fact]
-	public void Gameplay_WoodCatchesAStar() => f.Run(() =>
+	public void Gameplay_ABlockStandsOnItsCentre_AndWoodCatchesAStar() => f.Run(() =>
 	{
 		Level level = NewLevel(2);
 		AddBlock(level, 400, 310, 200, "WOOD");
@@ -241,6 +242,8 @@ public class GameTests
 			Throw(game, 700, 390);
 			Step(game, 60);
 
+			// The block's body sits at its centre: level (400, 310) is physics (0, -15).
+			Assert.Equal(new Vector2(0, -15), Get<List<Block>>(game, "Blocks")[0].Physics.Body.WorldCenter);
 			Assert.False(Star(game).Enabled);
 			Assert.Equal(Vector2.Zero, Star(game).LinearVelocity);
 			Assert.InRange(Star(game).Position.X, -2.05f, -1.3f);

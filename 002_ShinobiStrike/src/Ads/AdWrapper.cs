@@ -59,6 +59,7 @@ namespace Ads
             listenter.AdLoaded += () => { hasAdError = false; interStitalAdvertLoaded = true; };
             listenter.AdOpened += () => { };
             listenter.AdClosed += () => {
+                interStitalAdvertLoaded = false;
                 CreateInterstitialAd(Activity1.SharedActivity.ApplicationContext);
             };
 

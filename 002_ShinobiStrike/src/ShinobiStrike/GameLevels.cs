@@ -20,8 +20,8 @@ namespace ShinobiStrike
         public static void Load()
         {
             // The resource name is the default namespace followed by the folder path.
-            Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream("ShinobiStrike.levels.level.xml");
-            XmlReader reader = XmlReader.Create(s);
+            using Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream("ShinobiStrike.levels.level.xml");
+            using XmlReader reader = XmlReader.Create(s);
             Level level = null;
 
             while (reader.Read())

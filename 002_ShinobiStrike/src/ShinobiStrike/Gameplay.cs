@@ -123,8 +123,8 @@ namespace ShinobiStrike
             int cnt = 0;
             foreach (Rectangle r in l.Blocks)
             {
-                float loc_x = r.X;
-                float loc_y = r.Y;
+                float loc_x = r.X + r.Width / 2.0f;
+                float loc_y = r.Y + r.Height / 2.0f;
                 float loc_height = r.Height;
                 float loc_width = r.Width;
 
