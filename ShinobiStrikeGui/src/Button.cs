@@ -38,7 +38,7 @@ namespace ShinobiStrikeGui
 			base.Update();
 			// Centres the text in the rectangle. A 100x40 button with 30x10 text puts it at X+35,
 			// Y+15. This must run after base.Update, which fills rectangle and a default Font.
-			TextPosition = new Vector2(rectangle.X, rectangle.Y) + new Vector2((float)rectangle.Width / 2f, (float)rectangle.Height / 2f) - Font.MeasureString(Text) / 2f;
+			TextPosition = new Vector2(rectangle.X, rectangle.Y) + new Vector2(rectangle.Width / 2f, rectangle.Height / 2f) - Font.MeasureString(Text) / 2f;
 			if (mouse_pressed)
 			{
 				draw_backcolor = PressedBackcolor;
@@ -59,15 +59,15 @@ namespace ShinobiStrikeGui
 			{
 				// The tint comes from Backcolor, not draw_backcolor, so the pressed colours only
 				// apply when no image is set.
-				Color color = new Color((int)base.Backcolor.R, (int)base.Backcolor.G, (int)base.Backcolor.B, base.Opacity);
+				Color color = new Color(Backcolor.R, Backcolor.G, Backcolor.B, Opacity);
 				sprite_batch.Draw(draw_image, rectangle, color);
 			}
 			else
 			{
-				DrawRectangle(sprite_batch, Manager.Resources.pixel, rectangle, draw_backcolor, base.Opacity);
+				DrawRectangle(sprite_batch, Manager.Resources.pixel, rectangle, draw_backcolor, Opacity);
 			}
-			DrawBorder(sprite_batch, rectangle, BorderThickness, BorderColor, base.Opacity);
-			if (!(Font == null))
+			DrawBorder(sprite_batch, rectangle, BorderThickness, BorderColor, Opacity);
+			if (Font != null)
 			{
 				sprite_batch.DrawString(Font, Text, TextPosition, draw_forecolor);
 			}

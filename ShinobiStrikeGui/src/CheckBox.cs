@@ -12,9 +12,9 @@ namespace ShinobiStrikeGui
 	{
 		public Size CheckboxSize;
 
-		public Microsoft.Xna.Framework.Color HoverForecolor;
+		public Color HoverForecolor;
 
-		public Microsoft.Xna.Framework.Color PressedForecolor;
+		public Color PressedForecolor;
 
 		public bool Checked;
 
@@ -22,7 +22,7 @@ namespace ShinobiStrikeGui
 
 		private Vector2 TextPosition;
 
-		private Microsoft.Xna.Framework.Color draw_forecolor;
+		private Color draw_forecolor;
 
 		private Texture2D checked_image;
 
@@ -35,9 +35,9 @@ namespace ShinobiStrikeGui
 			checkbox_area.Height = CheckboxSize.Height;
 			checkbox_area.Width = CheckboxSize.Width;
 			// Font is never null here because base.Update has already put in the default font.
-			Vector2 vector = Font.MeasureString(base.Text);
+			Vector2 text_size = Font.MeasureString(Text);
 			TextPosition.X = rectangle.X + CheckboxSize.Width + 5;
-			TextPosition.Y = (float)(rectangle.Y + rectangle.Height / 2) - vector.Y / 2f;
+			TextPosition.Y = rectangle.Y + rectangle.Height / 2 - text_size.Y / 2f;
 			if (mouse_inside)
 			{
 				if (mouse_pressed)
@@ -51,7 +51,7 @@ namespace ShinobiStrikeGui
 			}
 			else
 			{
-				draw_forecolor = base.Forecolor;
+				draw_forecolor = Forecolor;
 			}
 		}
 
@@ -59,14 +59,14 @@ namespace ShinobiStrikeGui
 		{
 			if (Checked)
 			{
-				sprite_batch.Draw(Manager.Resources.checkbox, checkbox_area, (Microsoft.Xna.Framework.Color.White));
+				sprite_batch.Draw(Manager.Resources.checkbox, checkbox_area, Color.White);
 			}
 			else
 			{
-				DrawRectangle(sprite_batch, Manager.Resources.pixel, checkbox_area, (Microsoft.Xna.Framework.Color.White), base.Opacity);
+				DrawRectangle(sprite_batch, Manager.Resources.pixel, checkbox_area, Color.White, Opacity);
 			}
 
-			DrawBorder(sprite_batch, checkbox_area, BorderThickness, BorderColor, base.Opacity);
+			DrawBorder(sprite_batch, checkbox_area, BorderThickness, BorderColor, Opacity);
 			sprite_batch.DrawString(Font, Text, TextPosition, draw_forecolor);
 		}
 	}

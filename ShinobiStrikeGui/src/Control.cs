@@ -102,9 +102,9 @@ namespace ShinobiStrikeGui
 					{
 						MouseReleased(this);
 					}
-					if (this.LeftClicked != null)
+					if (LeftClicked != null)
 					{
-						this.LeftClicked(this);
+						LeftClicked(this);
 					}
 				}
 				if (InputManager.OldMouseState.RightButton == ButtonState.Pressed && InputManager.MouseRightButtonTouched() && RightClicked != null)
@@ -125,20 +125,15 @@ namespace ShinobiStrikeGui
 			}
 		}
 
-		private bool IsPointInMe(float p1, float p2)
+		private bool IsPointInMe(float x, float y)
 		{
 			// CurrentPointer returns (0,0) when there is no touch, so points below 1 are rejected.
 			// That way "no touch" never hits a control at the origin.
-			if (p1 < 1f || p2 < 1f)
+			if (x < 1f || y < 1f)
 			{
 				return false;
 			}
-			Vector2 vector = new Vector2(p1, p2);
-			float num = rectangle.X;
-			float num2 = (float)rectangle.X + (float)rectangle.Width;
-			float num3 = rectangle.Y;
-			float num4 = (float)rectangle.Y + (float)rectangle.Height;
-			if (vector.X >= num && vector.X <= num2 && vector.Y >= num3 && vector.Y <= num4)
+			if (x >= rectangle.X && x <= rectangle.X + rectangle.Width && y >= rectangle.Y && y <= rectangle.Y + rectangle.Height)
 			{
 				return true;
 			}

@@ -28,27 +28,26 @@ namespace ShinobiStrikeGui
 			base.Update();
 			if (twisting)
 			{
-				Vector2 vrad;
-				vrad = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
+				Vector2 pointer = InputManager.CurrentPointer;
 				// A larger Sensitivity gives slower turning. Sensitivity must not be zero, or the
 				// result becomes infinity or NaN.
 				Vector2 center = rectangle.Center.ToVector2();
-				float num = Rotation + MathHelper.WrapAngle(RadianAngle(center, vrad) - RadianAngle(center, twist_start)) / Sensitivity;
-				if (num > MaximumAngle)
+				float rotation = Rotation + MathHelper.WrapAngle(RadianAngle(center, pointer) - RadianAngle(center, twist_start)) / Sensitivity;
+				if (rotation > MaximumAngle)
 				{
-					num = MaximumAngle;
+					rotation = MaximumAngle;
 				}
-				else if (num < MinimumAngle)
+				else if (rotation < MinimumAngle)
 				{
-					num = MinimumAngle;
+					rotation = MinimumAngle;
 				}
-				Rotation = num;
+				Rotation = rotation;
 				// The start point moves each frame, so each step adds only the latest turn.
-				twist_start = vrad;
+				twist_start = pointer;
 			}
 			else if (mouse_pressed && !twisting)
 			{
-				twist_start = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
+				twist_start = InputManager.CurrentPointer;
 				twisting = true;
 			}
 			if (!mouse_pressed)
@@ -61,14 +60,14 @@ namespace ShinobiStrikeGui
 		{
 			// Atan2 takes the arguments as (dx, dy) and the result is negated, so straight down
 			// gives 0.
-			return (float)(0.0 - System.Math.Atan2(v2.X - v1.X, v2.Y - v1.Y));
+			return -(float)System.Math.Atan2(v2.X - v1.X, v2.Y - v1.Y);
 		}
 
 		public new void Draw(SpriteBatch sprite_batch)
 		{
-			if (!(BackgroundImage == null))
+			if (BackgroundImage != null)
 			{
-				Color color = new Color((int)base.Backcolor.R, (int)base.Backcolor.G, (int)base.Backcolor.B, base.Opacity);
+				Color color = new Color(Backcolor.R, Backcolor.G, Backcolor.B, Opacity);
 				// The origin is in texture pixels, so it only lands on the centre when the texture
 				// size matches the control size. It is drawn at the destination's position, which is
 				// therefore the control's centre.

@@ -62,9 +62,9 @@ namespace ShinobiStrikeGui
 					Loaded(this);
 				}
 			}
-			if (this.OnVisible != null)
+			if (OnVisible != null)
 			{
-				this.OnVisible(this);
+				OnVisible(this);
 			}
 		}
 
@@ -72,18 +72,18 @@ namespace ShinobiStrikeGui
 		{
 			Visible = false;
 			Active = false;
-			if (this.Closed != null)
+			if (Closed != null)
 			{
-				this.Closed(this);
+				Closed(this);
 			}
 		}
 
 		public void Hide()
 		{
 			Visible = false;
-			if (this.OnHidden != null)
+			if (OnHidden != null)
 			{
-				this.OnHidden(this);
+				OnHidden(this);
 			}
 		}
 
@@ -106,19 +106,17 @@ namespace ShinobiStrikeGui
 			// follows the pointer until the press ends.
 			if (InputManager.MouseLeftButtonTouched() && FormStyle == FormStyle.Dialog)
 			{
-				Vector2 vector = new Vector2(InputManager.CurrentPointer.X, InputManager.CurrentPointer.Y);
-				Vector2 vector2 = new Vector2(vector.X, vector.Y);
+				Vector2 pointer = InputManager.CurrentPointer;
 				if (form_grabbed)
 				{
-					Location = new Point((int)(vector2.X - (int)grab_offset.X), (int)(vector2.Y - grab_offset.Y));
+					Location = new Point((int)(pointer.X - (int)grab_offset.X), (int)(pointer.Y - grab_offset.Y));
 				}
-				else if (vector2.X >= (float)title_bar.X && vector2.X <= (float)title_bar.X + (float)title_bar.Width && vector2.Y >= (float)title_bar.Y && vector2.Y <= (float)title_bar.Y + (float)title_bar.Height)
+				else if (pointer.X >= title_bar.X && pointer.X <= title_bar.X + title_bar.Width && pointer.Y >= title_bar.Y && pointer.Y <= title_bar.Y + title_bar.Height)
 				{
 					form_grabbed = true;
-					Vector2 vector3 = new Vector2(Location.X, Location.Y);
 					// The grab offset keeps the grabbed point under the finger. Grabbing at
 					// (120,50) on a form at (100,40) stores (20,10).
-					grab_offset = vector2 - vector3;
+					grab_offset = pointer - Location.ToVector2();
 				}
 			}
 			else
@@ -189,16 +187,16 @@ namespace ShinobiStrikeGui
 			}
 			if (BackgroundImage != null)
 			{
-				sprite_batch.Draw(BackgroundImage, rectangle, new Color(new Vector4(Microsoft.Xna.Framework.Color.White.ToVector3(), Opacity)));
+				sprite_batch.Draw(BackgroundImage, rectangle, new Color(new Vector4(Color.White.ToVector3(), Opacity)));
 			}
 			else
 			{
-				DrawRectangle(sprite_batch, Manager.Resources.pixel, rectangle, base.Backcolor, base.Opacity);
+				DrawRectangle(sprite_batch, Manager.Resources.pixel, rectangle, Backcolor, Opacity);
 			}
-			DrawBorder(sprite_batch, rectangle, BorderThickness, BorderColor, base.Opacity);
+			DrawBorder(sprite_batch, rectangle, BorderThickness, BorderColor, Opacity);
 			if (FormStyle == FormStyle.Dialog)
 			{
-				DrawRectangle(sprite_batch, Manager.Resources.gradient, title_bar, (Microsoft.Xna.Framework.Color.DimGray), base.Opacity);
+				DrawRectangle(sprite_batch, Manager.Resources.gradient, title_bar, Color.DimGray, Opacity);
 				Vector2 position = new Vector2(rectangle.X + BorderThickness + 3, rectangle.Y + BorderThickness + 3);
 				sprite_batch.DrawString(Font, Text, position, Forecolor);
 			}

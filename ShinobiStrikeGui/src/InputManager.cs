@@ -42,7 +42,7 @@ namespace ShinobiStrikeGui
 			// Only the first touch point is used. Multi-touch is reduced to one pointer.
 			if (CurrentTouches.Count > 0)
 			{
-				return SMousePosition1(new Vector2(CurrentTouches[0].Position.X, CurrentTouches[0].Position.Y));
+				return ToGamePosition(CurrentTouches[0].Position);
 			}
 			return Vector2.Zero;
 		}
@@ -59,7 +59,7 @@ namespace ShinobiStrikeGui
 		{
 			if (OldTouches.Count > 0)
 			{
-				return SMousePosition1(new Vector2(OldTouches[0].Position.X, OldTouches[0].Position.Y));
+				return ToGamePosition(OldTouches[0].Position);
 			}
 			return Vector2.Zero;
 		}
@@ -125,13 +125,11 @@ namespace ShinobiStrikeGui
 		/// Maps a screen touch into game space. It removes the TouchLimit offset, then divides by
 		/// tscale. With offset (0,40) and tscale 2, touch (200,140) becomes (100,50).
 		/// </summary>
-		private static Vector2 SMousePosition1(Vector2 p)
+		private static Vector2 ToGamePosition(Vector2 p)
 		{
-			Vector2 vector = new Vector2(p.X, p.Y);
-			Vector2 right = new Vector2(TouchLimit.X, TouchLimit.Y);
+			Vector2 offset = new Vector2(TouchLimit.X, TouchLimit.Y);
 			// tscale must be non-zero or the scale matrix cannot be inverted.
-			vector = Vector2.Transform(vector - right, Matrix.Invert(RecreateScaleMatrix()));
-			return new Vector2(vector.X, vector.Y);
+			return Vector2.Transform(p - offset, Matrix.Invert(RecreateScaleMatrix()));
 		}
 
 		private static Matrix RecreateScaleMatrix()

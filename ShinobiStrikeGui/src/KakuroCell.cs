@@ -39,25 +39,23 @@ namespace ShinobiStrikeGui
 			{
 				// Greedy word wrap. Each wrapped line keeps a trailing space, which counts in its
 				// measured width for right or centre alignment.
-				string[] array = Text.Split(' ');
-				string text = "";
-				string[] array2 = array;
-				foreach (string text2 in array2)
+				string[] words = Text.Split(' ');
+				string line = "";
+				foreach (string word in words)
 				{
-					string text3 = text + " " + text2;
-					Font.MeasureString(text3);
+					string newline = line + " " + word;
 					// A single word wider than the cell still gets its own line. If it is the
 					// first word, an empty line is added before it.
-					if (Font.MeasureString(text3).X > (float)base.Size.Width)
+					if (Font.MeasureString(newline).X > Size.Width)
 					{
-						text_lines.Add(text);
-						text = "";
+						text_lines.Add(line);
+						line = "";
 					}
-					text = text + text2 + " ";
+					line = line + word + " ";
 				}
-				if (text != "")
+				if (line != "")
 				{
-					text_lines.Add(text);
+					text_lines.Add(line);
 				}
 			}
 			else
@@ -67,29 +65,29 @@ namespace ShinobiStrikeGui
 			text_positions.Clear();
 			for (int j = 0; j < text_lines.Count; j++)
 			{
-				Vector2 vector = Font.MeasureString(text_lines[j]);
+				Vector2 measure = Font.MeasureString(text_lines[j]);
 				// Lines stack by each line's own height. Vertical alignment moves each line on its
 				// own, so Center overlaps multi-line text.
-				Vector2 vector2 = new Vector2(rectangle.X, (float)rectangle.Y + (float)j * vector.Y);
+				Vector2 text_position = new Vector2(rectangle.X, rectangle.Y + j * measure.Y);
 				switch (HorizontalAlignment)
 				{
 				case HorizontalAlignment.Center:
-					vector2.X += (float)rectangle.Width / 2f - vector.X / 2f;
+					text_position.X += rectangle.Width / 2f - measure.X / 2f;
 					break;
 				case HorizontalAlignment.Right:
-					vector2.X += (float)rectangle.Width - vector.X;
+					text_position.X += rectangle.Width - measure.X;
 					break;
 				}
 				switch (VerticalAlignment)
 				{
 				case VerticalAlignment.Center:
-					vector2.Y += (float)rectangle.Height / 2f - vector.Y / 2f;
+					text_position.Y += rectangle.Height / 2f - measure.Y / 2f;
 					break;
 				case VerticalAlignment.Bottom:
-					vector2.Y += (float)rectangle.Height - vector.Y;
+					text_position.Y += rectangle.Height - measure.Y;
 					break;
 				}
-				text_positions.Add(vector2);
+				text_positions.Add(text_position);
 			}
 		}
 
@@ -111,26 +109,18 @@ namespace ShinobiStrikeGui
 			// and NoteFont must be set.
 			if (text_lines.Count == 1 && text_lines[0] == "")
 			{
-				Vector2 position = new Vector2(5f, 4f) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[0], position, NoteColor);
+				Vector2 cell = new Vector2(rectangle.X, rectangle.Y);
+				sprite_batch.DrawString(NoteFont, Notes[0], new Vector2(5f, 4f) + cell, NoteColor);
 				// The offsets of 7, 16/17 and 12/25 pixels are fixed for one note font size. Cells
 				// much smaller than the notes will overlap them.
-				Vector2 position2 = new Vector2((float)(Size.Width / 2) - 7f, 4f) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[1], position2, NoteColor);
-				Vector2 position3 = new Vector2(Size.Width - 17, 4f) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[2], position3, NoteColor);
-				Vector2 position4 = new Vector2(5f, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[3], position4, NoteColor);
-				Vector2 position5 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[4], position5, NoteColor);
-				Vector2 position6 = new Vector2(Size.Width - 16, Size.Height / 2 - 12) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[5], position6, NoteColor);
-				Vector2 position7 = new Vector2(5f, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[6], position7, NoteColor);
-				Vector2 position8 = new Vector2((float)(Size.Width / 2) - 7f, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[7], position8, NoteColor);
-				Vector2 position9 = new Vector2(Size.Width - 16, Size.Height - 25) + new Vector2(rectangle.X, rectangle.Y);
-				sprite_batch.DrawString(NoteFont, Notes[8], position9, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[1], new Vector2(Size.Width / 2 - 7f, 4f) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[2], new Vector2(Size.Width - 17, 4f) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[3], new Vector2(5f, Size.Height / 2 - 12) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[4], new Vector2(Size.Width / 2 - 7f, Size.Height / 2 - 12) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[5], new Vector2(Size.Width - 16, Size.Height / 2 - 12) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[6], new Vector2(5f, Size.Height - 25) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[7], new Vector2(Size.Width / 2 - 7f, Size.Height - 25) + cell, NoteColor);
+				sprite_batch.DrawString(NoteFont, Notes[8], new Vector2(Size.Width - 16, Size.Height - 25) + cell, NoteColor);
 			}
 			if (DropShadow)
 			{
