@@ -21,7 +21,7 @@ namespace ShinobiStrikeGui
 
 		private List<Form> children=new List<Form>();
 
-		public Manager (Game game,SpriteBatch spriteBatch,Rectangle b,float s): base(game)
+		public Manager (Game game,SpriteBatch spriteBatch,Rectangle touchArea,float touchScale): base(game)
 		{
 			// This calls the base Initialize before the graphics device and sprite batch are
 			// stored.
@@ -30,8 +30,8 @@ namespace ShinobiStrikeGui
 			this._graphics=game.GraphicsDevice;
 			this._spritebatch=spriteBatch;
 
-			InputManager.TouchLimit=b;
-			InputManager.tscale=s;
+			InputManager.TouchLimit=touchArea;
+			InputManager.tscale=touchScale;
 
 			// Textures load here, so Manager must be built after the GraphicsDevice exists.
 			Manager.Resources.Load(_graphics);
@@ -74,7 +74,7 @@ namespace ShinobiStrikeGui
 			base.Update(gameTime);
 		}
 
-		public void Draw2(GameTime gameTime)
+		public void DrawForms(GameTime gameTime)
 		{
 			_spritebatch.Begin();
 
@@ -91,16 +91,16 @@ namespace ShinobiStrikeGui
 		}
 
 		/// <summary>
-		/// Draw2 is not an override of Draw, so the game must call DrawChildren itself.
+		/// DrawForms is not an override of Draw, so the game must call DrawChildren itself.
 		/// </summary>
 		public static void DrawChildren(GameTime dt)
 		{
-			Internal.Manager.Draw2(dt);
+			Internal.Manager.DrawForms(dt);
 		}
 
-		public static void Initialize(Game game,SpriteFont defaultFont, SpriteBatch spriteBatch,Rectangle x, float y)
+		public static void Initialize(Game game,SpriteFont defaultFont, SpriteBatch spriteBatch,Rectangle touchArea, float touchScale)
 		{
-			Internal.Manager=new Manager(game,spriteBatch,x,y);
+			Internal.Manager=new Manager(game,spriteBatch,touchArea,touchScale);
 			Internal.Manager.SetDefaultFont(defaultFont);
 			game.Components.Add(Internal.Manager);
 		}

@@ -83,9 +83,7 @@ namespace ShinobiStrikeGui
 
 				if(dragging)
 				{
-					int pos=0;
-
-					pos=(int)InputManager.CurrentPointer.X;
+					int pos=(int)InputManager.CurrentPointer.X;
 
 					if(pos<slider_bar.X)
 					{
@@ -114,36 +112,36 @@ namespace ShinobiStrikeGui
 
 					value=Math.Round(value,length);
 
-					decimal value2=this.CurrentValue;
+					decimal stepped=this.CurrentValue;
 
 					// The value moves from CurrentValue in SmallChange steps to the last step at or
 					// below the target, so it settles while the pointer rests, then is clamped to
 					// the range.
-					if(value<value2)
+					if(value<stepped)
 					{
-						while(value2>value)
+						while(stepped>value)
 						{
-							value2-=this.SmallChange;
+							stepped-=this.SmallChange;
 						}
 					}
-					else if(value>value2)
+					else if(value>stepped)
 					{
-						while(value2+this.SmallChange<=value)
+						while(stepped+this.SmallChange<=value)
 						{
-							value2+=this.SmallChange;
+							stepped+=this.SmallChange;
 						}
 					}
 
-					if(value2<this.MinimumValue)
+					if(stepped<this.MinimumValue)
 					{
-						value2=this.MinimumValue;
+						stepped=this.MinimumValue;
 					}
-					else if(value2>this.MaximumValue)
+					else if(stepped>this.MaximumValue)
 					{
-						value2=this.MaximumValue;
+						stepped=this.MaximumValue;
 					}
 
-					this.CurrentValue=value2;
+					this.CurrentValue=stepped;
 					
 					drag_handled=true;
 				}
@@ -153,23 +151,21 @@ namespace ShinobiStrikeGui
 
 			float y=Location.Y+(rectangle.Height/2)-slider_button.Size.Height/2;
 
-			decimal measure0=MaximumValue-MinimumValue;
+			decimal range=MaximumValue-MinimumValue;
 
-			decimal valllue=this.CurrentValue;
+			decimal offset=this.CurrentValue;
 
 			if(this.MinimumValue>0)
 			{
-				valllue=this.CurrentValue-this.MinimumValue;
+				offset=this.CurrentValue-this.MinimumValue;
 			}
 			else if(this.MinimumValue<0)
 			{
-				valllue=this.CurrentValue-this.MinimumValue;
+				offset=this.CurrentValue-this.MinimumValue;
 			}
 
-			decimal measure2=valllue;
-
 			// The knob centre sits at the value's share of the bar width, plus the 5 pixel inset.
-			slider_button.Location=new Point((int)(Location.X+(float)(((decimal)slider_bar.Width*measure2)/measure0)+5-slider_button.Size.Width/2.0f),(int)y);
+			slider_button.Location=new Point((int)(Location.X+(float)(((decimal)slider_bar.Width*offset)/range)+5-slider_button.Size.Width/2.0f),(int)y);
 
 			slider_button.Update();
 

@@ -171,10 +171,10 @@ namespace ShinobiStrikeGui
 				}
 			}
 
-			int cIndex=rectangle.X+rectangle.Width/2;
+			int center_x=rectangle.X+rectangle.Width/2;
 
-			int left=cIndex-((this.display_items.Count*this.item_size)/2);
-			int right=cIndex+((this.display_items.Count*this.item_size)/2);
+			int left=center_x-((this.display_items.Count*this.item_size)/2);
+			int right=center_x+((this.display_items.Count*this.item_size)/2);
 
 			foreach(var w in display_items)
 			{
