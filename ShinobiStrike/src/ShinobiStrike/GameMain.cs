@@ -112,7 +112,7 @@ namespace ShinobiStrike
         const int VIRTUAL_WIDTH = 800;
         const int VIRTUAL_HEIGHT = 480;
 
-        ViewPortScaler me;
+        ViewPortScaler viewPortScaler;
 
         /// <summary>
         /// Allows the game to perform any initialization it needs to before starting to run.
@@ -125,7 +125,7 @@ namespace ShinobiStrike
             // All drawing goes to this 800x480 target and is scaled to the screen afterwards; the
             // UI manager below needs its destination area and ratio to map touches back into
             // virtual coordinates.
-            me = new ViewPortScaler (GraphicsDevice, VIRTUAL_WIDTH, VIRTUAL_HEIGHT, DisplayOrientation.LandscapeLeft);
+            viewPortScaler = new ViewPortScaler (GraphicsDevice, VIRTUAL_WIDTH, VIRTUAL_HEIGHT, DisplayOrientation.LandscapeLeft);
 
             // Makes SharedGame return the running instance even when the platform constructed the
             // game directly.
@@ -137,7 +137,7 @@ namespace ShinobiStrike
             Fonts.Load(Content);
 
             // Initialize the ui manager
-            Manager.Initialize(this, Fonts.fntDefault, spriteBatch, me.onscreenDestinationArea, me.ScaleRatio);
+            Manager.Initialize(this, Fonts.fntDefault, spriteBatch, viewPortScaler.onscreenDestinationArea, viewPortScaler.ScaleRatio);
 
             TouchPanel.DisplayOrientation = graphics.SupportedOrientations;
             TouchPanel.DisplayWidth = graphics.PreferredBackBufferWidth;
@@ -334,7 +334,7 @@ namespace ShinobiStrike
 
             // The whole scene, gameplay first and UI on top, is drawn into the virtual target
             // here; Draw then scales it to the real back buffer.
-            GraphicsDevice.SetRenderTarget(me);
+            GraphicsDevice.SetRenderTarget(viewPortScaler);
             GraphicsDevice.Clear(Color.Black);
 
             if (scrGame != null)
@@ -359,7 +359,7 @@ namespace ShinobiStrike
             GraphicsDevice.SetRenderTarget(null);
             GraphicsDevice.Clear(Color.Black);
             
-            me.Draw(spriteBatch);
+            viewPortScaler.Draw(spriteBatch);
             base.Draw(gameTime);
         }
 

@@ -58,7 +58,7 @@ namespace ShinobiStrike
         {
             isShowingAd = false;
             Closed += new Form.ClosedHandler(PopUpclosed);
-            OnHidden += new Form.OnHiddenHandler(PopUpclosed2);
+            OnHidden += new Form.OnHiddenHandler(PopUpHidden);
             OnVisible += new Form.OnVisibleHandler(EndGameMessage_OnVisible);
             lblHeader = new ShinobiStrikeGui.Label();
             lblHeader.Location = new Point(0, 20);
@@ -253,7 +253,7 @@ namespace ShinobiStrike
             isShowingAd = false;
         }
 
-        private void PopUpclosed2(Form sender)
+        private void PopUpHidden(Form sender)
         {
             isShowingAd = false;
         }
@@ -286,38 +286,38 @@ namespace ShinobiStrike
             if (Winner)
             {
                 // Time bonus: 10 points for every second left under 60. For example, 42.7 s played
-                // gives 60-42 = 18 and T2 = 180; 60 s or more gives 0.
+                // gives 60-42 = 18 and TimeBonus = 180; 60 s or more gives 0.
                 int Time = 60 - (int)TimePlayed.TotalSeconds;
                 if (Time < 0)
                 {
                     Time = 0;
                 }
-                int T2 = Time * 10;
-                int Total = Bonus + Points + T2;
+                int TimeBonus = Time * 10;
+                int Total = Bonus + Points + TimeBonus;
                 
                 bool NewScore = false;
                 // Best score shown. It is saved and shown as a new record when the level is first
                 // completed or when the previous best is beaten; ties do not count.
-                long iORG;
+                long Best;
 
                 if (GameMain.Settings.Completed.Contains(cIDX))
                 {
-                    iORG = GameMain.Settings.HighScores[cIDX];
-                    if (Total > iORG)
+                    Best = GameMain.Settings.HighScores[cIDX];
+                    if (Total > Best)
                     {
-                        iORG = Total;
-                        GameMain.Settings.HighScores[cIDX] = iORG;
+                        Best = Total;
+                        GameMain.Settings.HighScores[cIDX] = Best;
                         Serializers.SaveConfig(GameMain.Settings);
                         NewScore = true;
                     }
                 }
                 else
                 {
-                    iORG = Total;
+                    Best = Total;
                     GameMain.Settings.Completed.Add(cIDX);
                     // The padding done at startup is what makes this index valid; first completion
                     // also unlocks the next level through IsLevelPlayable.
-                    GameMain.Settings.HighScores[cIDX] = iORG;
+                    GameMain.Settings.HighScores[cIDX] = Best;
                     Serializers.SaveConfig(GameMain.Settings);
                     NewScore = true;
                 }
@@ -327,9 +327,9 @@ namespace ShinobiStrike
 
                 lblPointsValue.Text = Points.ToString(CultureInfo.InvariantCulture);
                 lblBonusValue.Text = Bonus.ToString(CultureInfo.InvariantCulture);
-                lblTimeValue.Text = T2.ToString(CultureInfo.InvariantCulture);
+                lblTimeValue.Text = TimeBonus.ToString(CultureInfo.InvariantCulture);
                 lblTotalValue.Text = Total.ToString(CultureInfo.InvariantCulture);
-                lblBestValue.Text = iORG.ToString(CultureInfo.InvariantCulture);
+                lblBestValue.Text = Best.ToString(CultureInfo.InvariantCulture);
                 // int.ToString never returns empty text, so these fallbacks never change the
                 // labels.
                 if (lblBonusValue.Text == "")
