@@ -5,7 +5,6 @@ using ShinobiStrike;
 using System;
 
 using Com.Unity3d.Ads;
-using ShinobiStrike;
 using Com.Unity3d.Services.Monetization;
 using Com.Unity3d.Services.Monetization.Placementcontent.Ads;
 using Com.Unity3d.Services.Monetization.Placementcontent.Core;

@@ -11,10 +11,6 @@ using Ads;
 
 using Android.Util;
 using System.Drawing;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
-using Android.OS;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -41,9 +41,6 @@ namespace ShinobiStrike
             X = ((Physics.Body.WorldCenter.X * (10)) + (400)) - (((Width * 10) / 2));
             Y = (-(Physics.Body.WorldCenter.Y * (10))) + (240) - (((Height * 10) / 2));
 
-            float modH = Height;
-            float modW = Width;
-
             Origin = new Vector2((Images.imgBlockTile.Width / 2) + 0.5f, (Images.imgBlockTile.Height / 2) + 0.5f);
             Vector2 position = new Vector2(X, Y);
             float scaleX, scaleY;
@@ -75,9 +72,6 @@ namespace ShinobiStrike
             //Update Shadow
             X = ((Physics.Body.WorldCenter.X * (10)) + (400)) - (((Width * (10)) / 2));
             Y = (-(Physics.Body.WorldCenter.Y * (10))) + (240) - (((Height * 10) / 2));
-
-            modH = Height;
-            modW = Width;
 
             // The shadow sits 2.5 px left of and below the block.
             X -= 2.5f;
@@ -124,8 +118,8 @@ namespace ShinobiStrike
 
             BotCap.X = (int)x0;
             BotCap.Y = (int)y0;
-            BotCap.Height = (int)(25);
-            BotCap.Width = (int)(25);
+            BotCap.Height = 25;
+            BotCap.Width = 25;
 
             //Top Cap Update
 
@@ -143,8 +137,8 @@ namespace ShinobiStrike
 
             TopCap.X = (int)x0;
             TopCap.Y = (int)y0;
-            TopCap.Height = (int)(25);
-            TopCap.Width = (int)(25);
+            TopCap.Height = 25;
+            TopCap.Width = 25;
 
         }
 

@@ -86,7 +86,7 @@ namespace ShinobiStrike
                 return;
             }
 
-            spriteBatch.Draw(currentImage, Bounds, null, Microsoft.Xna.Framework.Color.White);
+            spriteBatch.Draw(currentImage, Bounds, null, Color.White);
         }
     }
 }

@@ -238,10 +238,10 @@ namespace ShinobiStrike
             {
 
                 // convert screen XY to physics XY
-                Vector2 MissilePosition = new Vector2((float)(InputManager.CurrentPointer.X - 400) / 10.0f, -(float)(InputManager.CurrentPointer.Y - 240) / 10.0f);
+                Vector2 MissilePosition = new Vector2((InputManager.CurrentPointer.X - 400) / 10.0f, -(InputManager.CurrentPointer.Y - 240) / 10.0f);
 
                 // same stuff to get ninja's throw point
-                Vector2 NinjaMissilePosition = new Vector2((float)(Ninja.X - 20 - 400) / 10.0f, -(float)(Ninja.Y + 70 - 240) / 10.0f);
+                Vector2 NinjaMissilePosition = new Vector2((Ninja.X - 20 - 400) / 10.0f, -(Ninja.Y + 70 - 240) / 10.0f);
 
                 // whereever the user clicks
                 float ptrx = InputManager.CurrentPointer.X;
@@ -256,14 +256,13 @@ namespace ShinobiStrike
                     Ninja.ResetAnimation = true;
                 }
 
-                Vector2 position = NinjaMissilePosition;
                 // If the tap lands exactly on the throw point this is a zero vector, and Normalize
                 // gives NaN.
-                Vector2 NormalVelocity = Vector2.Normalize(MissilePosition - position);
+                Vector2 NormalVelocity = Vector2.Normalize(MissilePosition - NinjaMissilePosition);
 
 
                 // Radius of 1 unit, which is 10 screen pixels.
-                Fixture f = FixtureFactory.CreateCircle(_world, 1f, 1f, position);
+                Fixture f = FixtureFactory.CreateCircle(_world, 1f, 1f, NinjaMissilePosition);
                 f.UserData = "missile";
                 // Stars hand their hits to Collision, which scores targets and pins stars in wood.
                 f.OnCollision += Collision;

@@ -251,7 +251,7 @@ namespace ShinobiStrike
                             lstPages[i].Backcolor = Color.DimGray;
                         }
                         lstPages[CurrentPage].Backcolor = Color.Yellow;
-                        Animating = true; ;
+                        Animating = true;
 
                     }
                 }
