@@ -146,17 +146,17 @@ namespace ShinobiStrikeGui
 		/// </summary>
 		protected void DrawBorder(SpriteBatch sprite_batch, Rectangle bounds, int thickness, Color color, float opacity)
 		{
-			Color color2 = new Color(new Vector4(color.ToVector3(), opacity));
-			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y, bounds.Width, thickness), color2);
-			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y + bounds.Height - thickness, bounds.Width, thickness), color2);
-			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y, thickness, bounds.Height), color2);
-			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X + bounds.Width - thickness, bounds.Y, thickness, bounds.Height), color2);
+			Color tint = new Color(new Vector4(color.ToVector3(), opacity));
+			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y, bounds.Width, thickness), tint);
+			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y + bounds.Height - thickness, bounds.Width, thickness), tint);
+			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X, bounds.Y, thickness, bounds.Height), tint);
+			sprite_batch.Draw(Manager.Resources.pixel, new Rectangle(bounds.X + bounds.Width - thickness, bounds.Y, thickness, bounds.Height), tint);
 		}
 
 		protected void DrawRectangle(SpriteBatch sprite_batch, Texture2D image, Rectangle bounds, Color color, float opacity)
 		{
-			Color color2 = new Color(new Vector4(color.ToVector3(), opacity));
-			sprite_batch.Draw(image, bounds, color2);
+			Color tint = new Color(new Vector4(color.ToVector3(), opacity));
+			sprite_batch.Draw(image, bounds, tint);
 		}
 	}
 }
