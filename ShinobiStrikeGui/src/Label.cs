@@ -46,9 +46,8 @@ namespace ShinobiStrikeGui
 				foreach(string word in words)
 				{
 					string newline =line+" "+word;
-					SpriteFont font=this.Font;
 
-					float size=font.MeasureString(newline).X;
+					float size=this.Font.MeasureString(newline).X;
 
 					if(size>this.Size.Width)
 					{

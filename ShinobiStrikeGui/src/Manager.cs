@@ -114,8 +114,6 @@ namespace ShinobiStrikeGui
 
 			public static SpriteFont default_font;
 
-			static string[] all;
-
 			public static void Load(GraphicsDevice graphics)
 			{
 				string prefix="ShinobiStrikeGui.embeddedfiles";
@@ -123,7 +121,6 @@ namespace ShinobiStrikeGui
 				// Resources come from the calling assembly, so Load must be called from code in
 				// the assembly that embeds these images.
 				System.Reflection.Assembly a=System.Reflection.Assembly.GetCallingAssembly();
-				all=a.GetManifestResourceNames();
 
 				System.IO.Stream fileStream=a.GetManifestResourceStream(prefix+".pixel.jpg");
 				pixel=Texture2D.FromStream(graphics,fileStream);
