@@ -102,7 +102,7 @@ namespace Ads
 
 			UnityAds.Listener = Unilistener;
 			// Trim removes stray whitespace from the game ID. The final false turns test mode off.
-			UnityAds.Initialize((Activity)Activity1.SharedActivity, Unity_gameID.Trim(), Unilistener, false);
+			UnityAds.Initialize(Activity1.SharedActivity, Unity_gameID.Trim(), Unilistener, false);
         }
 
         private static void createBanner()
@@ -130,7 +130,7 @@ namespace Ads
 			{
 			};
 
-			UnityMonetization.Initialize((Activity)mContext, Unity_gameID, Monetizationlistener, true);
+			UnityMonetization.Initialize(mContext, Unity_gameID, Monetizationlistener, true);
 
 		}
 

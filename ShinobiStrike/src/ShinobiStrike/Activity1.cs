@@ -183,8 +183,6 @@ namespace ShinobiStrike
 		{
 			base.OnCreate(bundle);
 
-			bool usediAd = AdWrapper.InterStitalAdvertLoaded;
-
 			FinalAd = AdWrapper.RequestInterstitialAd(this, AdWrapper.iAD);
 
 				AdMobListenter MyAdListenter = new AdMobListenter();

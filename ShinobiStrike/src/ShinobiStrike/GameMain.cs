@@ -321,7 +321,7 @@ namespace ShinobiStrike
 
 		private void ExitGame(){
 
-			((Android.App.Activity)Microsoft.Xna.Framework.Game.Activity).FinishAffinity();
+			Game.Activity.FinishAffinity();
 		}
 
         /// <summary>

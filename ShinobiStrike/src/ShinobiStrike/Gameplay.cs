@@ -510,8 +510,6 @@ namespace ShinobiStrike
             // sizes being close.
             spriteBatch.DrawString(Fonts.FntQuote, text, new Vector2(400 - (bg_size.X) / 2, 200 - (bg_size.Y) / 2 + 80), Color.Red);
 
-            Vector2 score_position = new Vector2(400, 25);
-
             // Draw order: shadows, targets, stars, blocks, labels, ninja, then the top bar. Block
             // fronts drawn after the stars hide any star that sits inside one.
             foreach (Block b in Blocks)

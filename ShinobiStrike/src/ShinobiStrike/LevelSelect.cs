@@ -189,22 +189,22 @@ namespace ShinobiStrike
                 if (ShiftDirection < 0 && lbl1.Location.X <= 20)
                 {
                     // this will correct any left and right movement to 0
-                    float fix = (20) - lbl1.Location.X;
+                    int fix = 20 - lbl1.Location.X;
 
                     foreach (Label t in lstLevels)
                     {
-                        t.Location.X += (int)fix;
+                        t.Location.X += fix;
                     }
                     Animating = false; // turn off the left or right movement ..
                 }
                 else if (ShiftDirection > 0 && lbl1.Location.X >= 20)
                 {
                     // this will correct any left and right movement to 0
-                    float fix = lbl1.Location.X - (20);
+                    int fix = lbl1.Location.X - 20;
 
                     foreach (Label t in lstLevels)
                     {
-                        t.Location.X -= (int)fix;
+                        t.Location.X -= fix;
                     }
                     Animating = false; // turn off the left or right movement ..
 
